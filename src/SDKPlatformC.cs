@@ -1,0 +1,95 @@
+using System;
+using UnityEngine;
+
+public class SDKPlatformC
+{
+	public static string version;
+
+	public static SDKPlatformCType CUR_PLATFORM
+	{
+		get
+		{
+			return (SDKPlatformCType)SceneData.CUR_PLATFORM;
+		}
+		set
+		{
+			SceneData.CUR_PLATFORM = (int)value;
+		}
+	}
+
+	public static bool IsPackageAll
+	{
+		get
+		{
+			return SceneData.isPackageAll;
+		}
+		set
+		{
+			SceneData.isPackageAll = value;
+		}
+	}
+
+	/// <summary>
+	/// 读取sdkconfig.txt
+	/// cur_platform是当前渠道is_packageall是否全渠道测试包地址
+	/// </summary>
+	public static void Init()
+	{
+		TextAsset textAsset = Resources.Load<TextAsset>("loading/sdkConfig");
+		if (textAsset != null && !string.IsNullOrEmpty(textAsset.text))
+		{
+			ServerConfigC.SdkConfig = textAsset.text;
+		}
+		if (string.IsNullOrEmpty(ServerConfigC.SdkConfig))
+		{
+			NGUIDebug.Log("未读取到sdkConfig配置文件");
+			return;
+		}
+		string[] array = ServerConfigC.SdkConfig.Split(' ');
+		IsPackageAll = bool.Parse(array[0]);
+		if (!array[1].ToLower().Equals("nosdk"))
+		{
+			CUR_PLATFORM = (SDKPlatformCType)Enum.Parse(typeof(SDKPlatformCType), array[1], true);
+			if (array.Length > 2)
+			{
+				ServerConfigC.channel = array[2];
+				ServerConfigC.market = int.Parse(array[3]);
+				if (array.Length > 4)
+				{
+					version = array[4];
+				}
+			}
+		}
+		if (CUR_PLATFORM != SDKPlatformCType.yijie)
+		{
+			ChannelID = ServerConfigC.market + string.Empty;
+		}
+		else
+		{
+			GetChannelID();
+		}
+	}
+
+	public static string ChannelID
+	{
+		get
+		{
+			return SceneData._channelID;
+		}
+		set
+		{
+			SceneData._channelID = value;
+		}
+	}
+
+	public static void GetChannelID()
+	{
+		using (AndroidJavaClass androidJavaClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+		{
+			using (AndroidJavaObject androidJavaObject = androidJavaClass.GetStatic<AndroidJavaObject>("currentActivity"))
+			{
+				androidJavaObject.Call("GetChannelID", new object[0]);
+			}
+		}
+	}
+}

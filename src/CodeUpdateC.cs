@@ -100,7 +100,11 @@ public class CodeUpdateC : MonoBehaviour
             }   
         }
 
-        Next();
+        // 渠道号未到时（易接），由ReceiveChannelID继续
+        if (resPathData == null || SDKPlatformC.ChannelID != null)
+        {
+            Next();
+        }
     }
 
     public void ReceiveChannelID(string channelInfo)

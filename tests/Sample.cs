@@ -77,9 +77,17 @@ static class Sample
 		Application.dataPath = Root + "/client/Assets";
 		LoadingScreenC.isShow = false;
 		UrlManagerC.serverRootPath = string.Empty;
+		SceneData.cdn_server = null;
 		SDKPlatformC.ChannelID = null;
 		SceneData.protoBuff3 = SceneData.assembly = null;
 		MyUISettingsC.atlas = MyUISettingsC.atlas2 = MyUISettingsC.atlas3 = MyUISettingsC.number = MyUISettingsC.atlasAutoUpdate = null;
+	}
+
+	/// <summary>The CDN folder as CodeUpdateC sets it for the sample's channel.</summary>
+	public static void UseCdnFolder()
+	{
+		SceneData.cdn_server = "cdn.game.example";
+		UrlManagerC.serverRootPath = "/v1";
 	}
 
 	public static void Frames(Func<bool> until)

@@ -30,7 +30,11 @@ static class Sample
 	{
 		StartCdn();
 		Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + port);
-		AppDomain.CurrentDomain.ProcessExit += (s, e) => StopCdn();
+		AppDomain.CurrentDomain.ProcessExit += (s, e) =>
+		{
+			StopCdn();
+			Directory.Delete(Root, true);
+		};
 	}
 
 	public static void StartCdn()

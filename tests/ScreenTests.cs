@@ -104,6 +104,7 @@ public class ScreenTests
 		Frames(() => Label("Button2") == "取消");
 		Assert.Equal("确定", Label("Button1"));
 		UISprite skin = GameObject.Find("Button2").GetComponent<ButtonC>().GetComponentInChildren<UISprite>();
+		Assert.Equal(2, skin.depth);
 		GameObject.Find("Button2").SendMessage("OnPress", true);
 		Assert.Equal("Button_pressedImage", skin.spriteName);
 		GameObject.Find("Button2").SendMessage("OnPress", false);

@@ -100,8 +100,8 @@ public class CodeUpdateC : MonoBehaviour
             }   
         }
 
-        // 渠道号未到时（易接），由ReceiveChannelID继续
-        if (resPathData == null || SDKPlatformC.ChannelID != null)
+        // 易接渠道号未到时，由ReceiveChannelID继续
+        if (SDKPlatformC.CUR_PLATFORM != SDKPlatformCType.yijie || resPathData == null || SDKPlatformC.ChannelID != null)
         {
             Next();
         }

@@ -87,6 +87,20 @@ public class CodeUpdateTests
 	}
 
 	[Fact]
+	public void WithoutTheConfigTheUpdateRunsFromTheCdnRoot()
+	{
+		Fresh();
+		File.Delete(Root + "/client/Assets/StreamingAssets/sdkConfig.txt");
+		File.Move(Root + "/cdn/xiyouResources/res_path.txt", Cdn + "/res_path.txt");
+		Directory.Delete(Root + "/cdn/xiyouResources");
+		Directory.Move(Cdn, Root + "/cdn/xiyouResources");
+		Program.CreateScene();
+		Frames(() => Application.hasQuit);
+		Assert.Equal(string.Empty, UrlManagerC.serverRootPath);
+		Assert.Equal("101", File.ReadAllText(Local + "/codeVersion.txt"));
+	}
+
+	[Fact]
 	public void NetworkFailureOffersReconnectThenUpdateAndTheButtonsRetry()
 	{
 		Fresh();

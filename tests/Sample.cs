@@ -82,7 +82,8 @@ static class Sample
 		LoadingScreenC.isShow = false;
 		UrlManagerC.serverRootPath = string.Empty;
 		SceneData.cdn_server = null;
-		SDKPlatformC.ChannelID = null;
+		SDKPlatformC.ChannelID = ServerConfigC.SdkConfig = null;
+		SceneData.CUR_PLATFORM = 0;
 		SceneData.protoBuff3 = SceneData.assembly = null;
 		MyUISettingsC.atlas = MyUISettingsC.atlas2 = MyUISettingsC.atlas3 = MyUISettingsC.number = MyUISettingsC.atlasAutoUpdate = null;
 	}

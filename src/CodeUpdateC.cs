@@ -208,12 +208,12 @@ public class CodeUpdateC : MonoBehaviour
 
     private void delayLoad()
     {
-        StartCoroutine(loadInlayVersion());
+        StartCoroutine("loadInlayVersion");
     }
 
     private void loadServerVersion()
     {
-        StartCoroutine(loadServerVersionScript());
+        StartCoroutine("loadServerVersionScript");
     }
 
     private IEnumerator loadInlayVersion()
@@ -254,7 +254,7 @@ public class CodeUpdateC : MonoBehaviour
             }
             else
             {
-                StartCoroutine(loadInlayVersion());
+                StartCoroutine("loadInlayVersion");
             }
         }
     }
@@ -268,7 +268,7 @@ public class CodeUpdateC : MonoBehaviour
 
     private void gotoNextScene()
     {
-        StartCoroutine(loadLocalDll(MESSAGE_PROTOBUF));
+        StartCoroutine("loadLocalDll", MESSAGE_PROTOBUF);
     }
 
     private IEnumerator loadLocalDll(string fileName)
@@ -307,7 +307,7 @@ public class CodeUpdateC : MonoBehaviour
                 localDllWww.assetBundle.Unload(false);
                 localDllWww.Dispose();
                 localDllWww = null;
-                StartCoroutine(loadLocalDll(WORK));
+                StartCoroutine("loadLocalDll", WORK);
                 LoadingScreenC.getInstance().setPrgress(string.Format("正在加载{0}%", 75), 75);
             }
             else if (fileName == WORK)
@@ -331,7 +331,7 @@ public class CodeUpdateC : MonoBehaviour
             else
             {
                 StopCoroutine("loadLocalDll");
-                StartCoroutine(loadLocalDll(fileName));
+                StartCoroutine("loadLocalDll", fileName);
             }
         }
     }
@@ -391,7 +391,7 @@ public class CodeUpdateC : MonoBehaviour
             else
             {
                 StopCoroutine("loadServerVersionScript");
-                StartCoroutine(loadServerVersionScript());
+                StartCoroutine("loadServerVersionScript");
             }
         }
     }
@@ -401,7 +401,7 @@ public class CodeUpdateC : MonoBehaviour
         Debug.Log("loadLocalDllVersion");
         if (File.Exists(localVersionFile))
         {
-            StartCoroutine(loadDllScript());
+            StartCoroutine("loadDllScript");
         }
         else if (dllLocalInlayVersion < dllServerVersion)
         {
@@ -459,7 +459,7 @@ public class CodeUpdateC : MonoBehaviour
             else
             {
                 StopCoroutine("loadDllScript");
-                StartCoroutine(loadDllScript());
+                StartCoroutine("loadDllScript");
             }
         }
     }
@@ -481,7 +481,7 @@ public class CodeUpdateC : MonoBehaviour
 
     private void toLoadServerDll()
     {
-        StartCoroutine(loadServerDllToLocalScript(currentFileName));
+        StartCoroutine("loadServerDllToLocalScript", currentFileName);
     }
 
     private IEnumerator loadServerDllToLocalScript(string fileName)
@@ -510,7 +510,7 @@ public class CodeUpdateC : MonoBehaviour
                 StopCoroutine("loadServerDllToLocalScript");
                 loadFileTime = Time.realtimeSinceStartup;
                 loadServerFileIndex = 3;
-                StartCoroutine(loadServerDllToLocalScript(WORK));
+                StartCoroutine("loadServerDllToLocalScript", WORK);
             }
             else if (fileName == WORK)
             {
@@ -529,7 +529,7 @@ public class CodeUpdateC : MonoBehaviour
             else
             {
                 StopCoroutine("loadServerDllToLocalScript");
-                StartCoroutine(loadServerDllToLocalScript(fileName));
+                StartCoroutine("loadServerDllToLocalScript", fileName);
             }
         }
     }
@@ -588,7 +588,7 @@ public class CodeUpdateC : MonoBehaviour
                         dllwww.Dispose();
                         dllwww = null;
                         StopCoroutine("loadServerDllToLocalScript");
-                        StartCoroutine(loadServerDllToLocalScript(currentFileName));
+                        StartCoroutine("loadServerDllToLocalScript", currentFileName);
                     }
                 }
             }
@@ -608,7 +608,7 @@ public class CodeUpdateC : MonoBehaviour
                 loadInlayVersionWww.Dispose();
                 loadInlayVersionWww = null;
                 StopCoroutine("loadInlayVersion");
-                StartCoroutine(loadInlayVersion());
+                StartCoroutine("loadInlayVersion");
             }
         }
         if (loadServerVersionWww != null && Time.realtimeSinceStartup - loadFileTime > SERVER_VERSION_TIMEOUT)
@@ -628,7 +628,7 @@ public class CodeUpdateC : MonoBehaviour
                 loadServerVersionWww.Dispose();
                 loadServerVersionWww = null;
                 StopCoroutine("loadServerVersionScript");
-                StartCoroutine(loadServerVersionScript());
+                StartCoroutine("loadServerVersionScript");
             }
         }
         if (dllLocalVersionWww != null && Time.realtimeSinceStartup - loadFileTime > LOCAL_VERSION_TIMEOUT)
@@ -646,7 +646,7 @@ public class CodeUpdateC : MonoBehaviour
                 dllLocalVersionWww.Dispose();
                 dllLocalVersionWww = null;
                 StopCoroutine("loadDllScript");
-                StartCoroutine(loadDllScript());
+                StartCoroutine("loadDllScript");
             }
         }
         if (localDllWww != null && Time.realtimeSinceStartup - loadFileTime > LOCAL_DLL_TIMEOUT)
@@ -662,7 +662,7 @@ public class CodeUpdateC : MonoBehaviour
             else
             {
                 StopCoroutine("loadLocalDll");
-                StartCoroutine(loadLocalDll(currentFileName));
+                StartCoroutine("loadLocalDll", currentFileName);
             }
         }
     }

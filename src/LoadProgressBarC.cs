@@ -30,9 +30,11 @@ public class LoadProgressBarC : MonoBehaviour
 
     private int _max = 595;
 
+    private int loadMaxCount = 5;
+
     private void Start()
     {
-        StartCoroutine(loadAtlas("autoUpdate"));
+        StartCoroutine("loadAtlas", "autoUpdate");
         if (!obj.ContainsKey("label"))
         {
             obj["label"] = string.Empty;
@@ -70,9 +72,9 @@ public class LoadProgressBarC : MonoBehaviour
             MyUISettingsC.atlasAutoUpdate = download.assetBundle.Load("autoUpdate", typeof(UIAtlas)) as UIAtlas;
             download.assetBundle.Unload(false);
         }
-        else
+        else if (--loadMaxCount > 0)
         {
-            StartCoroutine(loadAtlas("autoUpdate"));
+            StartCoroutine("loadAtlas", "autoUpdate");
         }
     }
 

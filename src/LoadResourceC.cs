@@ -48,21 +48,21 @@ public class LoadResourceC : MonoBehaviour
         yield return download;
         if (name == "number")
         {
-            MyUISettingsC.number = download.assetBundle.Load("number", typeof(UIAtlas)) as UIAtlas;
+            MyUISettingsC.number = download.assetBundle?.Load("number", typeof(UIAtlas)) as UIAtlas;
         }
         if (name == "iconantlas1")
         {
-            MyUISettingsC.atlas = download.assetBundle.Load("iconantlas1", typeof(UIAtlas)) as UIAtlas;
+            MyUISettingsC.atlas = download.assetBundle?.Load("iconantlas1", typeof(UIAtlas)) as UIAtlas;
         }
         if (name == "iconantlas2")
         {
-            MyUISettingsC.atlas2 = download.assetBundle.Load("iconantlas2", typeof(UIAtlas)) as UIAtlas;
+            MyUISettingsC.atlas2 = download.assetBundle?.Load("iconantlas2", typeof(UIAtlas)) as UIAtlas;
         }
         if (name == "iconantlas3")
         {
-            MyUISettingsC.atlas3 = download.assetBundle.Load("iconantlas3", typeof(UIAtlas)) as UIAtlas;
+            MyUISettingsC.atlas3 = download.assetBundle?.Load("iconantlas3", typeof(UIAtlas)) as UIAtlas;
         }
-        download.assetBundle.Unload(false);
+        download.assetBundle?.Unload(false);
         this.lst.RemoveAt(0);
         if (this.lst.Count > 0)
         {

@@ -53,7 +53,10 @@ public class SDKPlatformC
 			if (array.Length > 2)
 			{
 				ServerConfigC.channel = array[2];
-				ServerConfigC.market = int.Parse(array[3]);
+				if (array.Length > 3)
+				{
+					ServerConfigC.market = int.Parse(array[3]);
+				}
 				if (array.Length > 4)
 				{
 					version = array[4];

@@ -18,6 +18,8 @@ public class SimpleBgC : MonoBehaviour
 
 	private bool isChange;
 
+	private int loadMaxCount = 5;
+
 	public SimpleBgC.loadCompleteCallback loadOverFun;
 
 	private void Start()
@@ -124,6 +126,7 @@ public class SimpleBgC : MonoBehaviour
 		{
 			return;
 		}
+		loadMaxCount = 5;
 		StartCoroutine(loadUrl(url));
 	}
 
@@ -147,13 +150,14 @@ public class SimpleBgC : MonoBehaviour
 		yield return download;
 		if (download.error == null)
 		{
-			download.texture.Compress(false);
-			texture.mainTexture = download.texture;
+			Texture2D image = download.texture;
+			image.Compress(false);
+			texture.mainTexture = image;
 			texture.transform.localScale = Vector3.one;
 			texture.SetDimensions(w, h);
 			texture.depth = depth;
 		}
-		else
+		else if (--loadMaxCount > 0)
 		{
 			StartCoroutine(loadUrl(name));
 		}

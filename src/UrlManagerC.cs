@@ -200,7 +200,7 @@ public class UrlManagerC
 		else if (Application.platform == RuntimePlatform.WindowsWebPlayer) {
 			return GetRealResourcesRootPath("/audio/"+id+".web");
 		}
-		else if (Application.platform == RuntimePlatform.Android) {
+		else if (Application.platform != RuntimePlatform.IPhonePlayer) {
 			return GetRealResourcesRootPath("/audio/"+id+".ab");
 		}
 		return GetRealResourcesRootPath("/audio/"+id+".os");

@@ -1,6 +1,9 @@
 // Jobs 1 to 6: the code update scene as the example builds it, on the packed sample served by
 // the CDN stand-in (inlay code version 100, server 101, res_path "3,v1" for the sample's channel 3).
+using System;
+using System.Diagnostics;
 using System.IO;
+using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 using static Sample;
@@ -84,6 +87,12 @@ public class CodeUpdateTests
 		Assert.Equal(3, ServerConfigC.market);
 		Frames(() => Application.hasQuit);
 		Assert.Equal("/v1", UrlManagerC.serverRootPath);
+
+		Restart();
+		File.WriteAllText(Root + "/client/Assets/StreamingAssets/sdkConfig.txt", "false junhai chan");
+		Program.CreateScene();
+		Frames(() => GameObject.Find("LoadingScreenC") != null);
+		Assert.Equal(("chan", SDKPlatformCType.junhai), (ServerConfigC.channel, SDKPlatformC.CUR_PLATFORM));
 	}
 
 	[Fact]
@@ -116,6 +125,36 @@ public class CodeUpdateTests
 		Click("Button1");
 		Frames(() => Application.hasQuit);
 		Assert.Equal("101", File.ReadAllText(Local + "/codeVersion.txt"));
+	}
+
+	[Fact]
+	public void ALoadPastItsTimeoutIsStartedAgainAndTheOldOneStops()
+	{
+		Fresh();
+		string version = Root + "/client/Assets/StreamingAssets/unPackageVersion.txt";
+		File.Move(version, Root + "/version.txt");
+		Process.Start("mkfifo", version).WaitForExit();
+		TextWriter output = Console.Out;
+		StringWriter log = new StringWriter();
+		Console.SetOut(log);
+		try
+		{
+			Program.CreateScene();
+			Frames(() => log.ToString().Contains("loadInlayVersion"));
+			Engine.Run(() => false, 0.5f);
+			// the first read waits on the pipe; the read started after the timeout finds the file
+			File.Move(version, Root + "/pipe");
+			File.Move(Root + "/version.txt", version);
+			Frames(() => Application.hasQuit);
+			Assert.True(Task.Run(() => File.WriteAllText(Root + "/pipe", "resource=1\ncode=100")).Wait(5000));
+			Engine.Run(() => false, 0.5f);
+		}
+		finally
+		{
+			Console.SetOut(output);
+		}
+		Assert.Contains("load inlay version error!", log.ToString());
+		Assert.DoesNotContain("Exception", log.ToString());
 	}
 
 	[Fact]

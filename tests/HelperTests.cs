@@ -1,5 +1,6 @@
 // Jobs 13 to 16 and 18: URL rules, styles, screen fitting, window scale and local test settings.
 using System.Collections.Generic;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -21,6 +22,7 @@ public class HelperTests
 		UrlManagerC.serverRootPath = "/v1";
 		Assert.Equal(atlas, UrlManagerC.ModelPath("a", "uiatlas"));
 		Assert.Equal(resources, UrlManagerC.ResourcesRootPath());
+		Assert.Equal(Path.GetExtension(atlas), Path.GetExtension(UrlManagerC.GetAudioPath("s")));
 	}
 
 	[Fact]

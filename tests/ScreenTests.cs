@@ -1,5 +1,6 @@
 // Jobs 7 to 12 and 17: the screens and UI helpers on the engine stand-in, with the sample's atlases
 // and images (served from the CDN folder v1 where the scripts read the CDN).
+using System.IO;
 using UnityEngine;
 using Xunit;
 using static Sample;
@@ -71,6 +72,14 @@ public class ScreenTests
 		Assert.Equal("after", label.text);
 		bar.setDepth(10);
 		Assert.Equal((10, 11, 13), (bar.bg.depth, fg.depth, label.depth));
+
+		bar.dispose();
+		File.Move(Cdn + "/uiatlas/autoUpdate.ab", Root + "/autoUpdate.ab");
+		LoadProgressBarC missing = UICreateC.create<LoadProgressBarC>(Child(null, "Anchor"));
+		Engine.Run(() => false, 1f);
+		File.Move(Root + "/autoUpdate.ab", Cdn + "/uiatlas/autoUpdate.ab");
+		Engine.Run(() => false, 1f);
+		Assert.Null(missing.bg);
 	}
 
 	[Fact]
@@ -87,6 +96,12 @@ public class ScreenTests
 		Assert.Equal(Color.gray, pic.color);
 		bg.setGray(false);
 		Assert.Equal(Color.white, pic.color);
+		Texture loaded = pic.mainTexture;
+		bg.Url = "loading/later.jpg";
+		Engine.Run(() => false, 1f);
+		File.Copy(Cdn + "/images/loading/loading1.jpg", Cdn + "/images/loading/later.jpg");
+		Engine.Run(() => false, 1f);
+		Assert.Same(loaded, pic.mainTexture);
 		bg.Unload();
 		Assert.Equal(string.Empty, bg.Url);
 		bg.setGray(true);
@@ -173,6 +188,12 @@ public class ScreenTests
 		Assert.Same(number, MyUISettingsC.number);
 		Assert.NotNull(MyUISettingsC.atlas.GetSprite("black_bg"));
 		Assert.NotNull(MyUISettingsC.atlas3);
+
+		File.Delete(Inlay + "/uiatlas/iconantlas3.ab");
+		MyUISettingsC.atlas3 = MyUISettingsC.atlas2 = null;
+		Child(null, "loader").AddComponent<LoadResourceC>();
+		Frames(() => MyUISettingsC.atlas2 != null);
+		Assert.Null(MyUISettingsC.atlas3);
 	}
 
 	[Fact]

@@ -233,10 +233,21 @@ namespace UnityEngine
 	{
 		internal bool started;
 
-		/// <summary>Runs the routine now up to its first yield, then once a frame (or when its WWW is done).</summary>
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
-			Coroutine coroutine = new Coroutine { owner = this, routine = routine };
+			return StartCoroutine(routine, null);
+		}
+
+		/// <summary>Starts the routine that the method of that name returns; StopCoroutine with the name stops it.</summary>
+		public Coroutine StartCoroutine(string methodName, object value = null)
+		{
+			return StartCoroutine((IEnumerator)Engine.Call(this, methodName, value), methodName);
+		}
+
+		/// <summary>Runs the routine now up to its first yield, then once a frame (or when its WWW is done).</summary>
+		private Coroutine StartCoroutine(IEnumerator routine, string methodName)
+		{
+			Coroutine coroutine = new Coroutine { owner = this, routine = routine, methodName = methodName };
 			Engine.coroutines.Add(coroutine);
 			if (!coroutine.Step())
 			{
@@ -245,9 +256,10 @@ namespace UnityEngine
 			return coroutine;
 		}
 
-		/// <summary>As in Unity, stops only coroutines started by name, and nothing here starts one by name.</summary>
+		/// <summary>As in Unity, stops only the coroutines started by that method name.</summary>
 		public void StopCoroutine(string methodName)
 		{
+			Engine.coroutines.RemoveAll(c => c.owner == this && c.methodName == methodName);
 		}
 
 		public void Invoke(string methodName, float time)
@@ -276,6 +288,8 @@ namespace UnityEngine
 		internal MonoBehaviour owner;
 
 		internal IEnumerator routine;
+
+		internal string methodName;
 
 		/// <summary>Advances the routine unless it waits for a WWW; false once it has ended.</summary>
 		internal bool Step()

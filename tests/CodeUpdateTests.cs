@@ -3,7 +3,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
-using System.Threading.Tasks;
+using System.Threading;
 using UnityEngine;
 using Xunit;
 using static Sample;
@@ -146,7 +146,9 @@ public class CodeUpdateTests
 			File.Move(version, Root + "/pipe");
 			File.Move(Root + "/version.txt", version);
 			Frames(() => Application.hasQuit);
-			Assert.True(Task.Run(() => File.WriteAllText(Root + "/pipe", "resource=1\ncode=100")).Wait(5000));
+			Thread writer = new Thread(() => File.WriteAllText(Root + "/pipe", "resource=1\ncode=100")) { IsBackground = true };
+			writer.Start();
+			Assert.True(writer.Join(5000));
 			Engine.Run(() => false, 0.5f);
 		}
 		finally

@@ -1,4 +1,4 @@
-// Jobs 1 to 6: the code update scene as the example builds it, on the packed sample served by
+// The code update scene as the example builds it, on the packed sample served by
 // the CDN stand-in (inlay code version 100, server 101, res_path "3,v1" for the sample's channel 3).
 using System;
 using System.Diagnostics;

@@ -1,4 +1,4 @@
-// Jobs 13 to 16 and 18: URL rules, styles, screen fitting, window scale and local test settings.
+// URL rules, styles, screen fitting, window scale and local test settings.
 using System.Collections.Generic;
 using System.IO;
 using UnityEngine;

@@ -1,4 +1,4 @@
-// Jobs 7 to 12 and 17: the screens and UI helpers on the engine stand-in, with the sample's atlases
+// The screens and UI helpers on the engine stand-in, with the sample's atlases
 // and images (served from the CDN folder v1 where the scripts read the CDN).
 using System.IO;
 using UnityEngine;

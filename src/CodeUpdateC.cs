@@ -156,7 +156,7 @@ public class CodeUpdateC : MonoBehaviour
             packageUrl = UrlManagerC.GetInlayFilePath("unPackageVersion.txt");
             serverVersionPath = UrlManagerC.GetServerFilePath("/version_android.txt");
             Debug.Log(serverVersionPath);
-            LoadingScreenC.getInstance().show(2, 100);
+            LoadingScreenC.getInstance().show(LoadingScreenC.CODE_UPDATE, 100);
             LoadingScreenC.getInstance().setPrgress("正在检查程序更新", 0);
             if (!Directory.Exists(UrlManagerC.ResourcesRootPath(string.Empty)))
             {

@@ -99,7 +99,7 @@ public class LoadingScreenC : MonoBehaviour
 		bgs2.loadOverFun = loadBgComplete;
 		bgs2.depth = 0;
 		bgs2.transform.localPosition = Vector3.zero;
-		if (_type == 1)
+		if (_type == ENTER_LOAD)
 		{
 			bgs2.Url = "loading/loading3.jpg";
 		}
@@ -108,11 +108,11 @@ public class LoadingScreenC : MonoBehaviour
 		bgs.loadOverFun = loadBgComplete;
 		bgs.depth = 0;
 		bgs.transform.localPosition = Vector3.zero;
-		if (_type == 0)
+		if (_type == BEGIN_LOAD)
 		{
 			bgs.Url = "loading/loading1.jpg";
 		}
-		else if (_type == 2)
+		else if (_type == CODE_UPDATE)
 		{
 			bgs.Url = "loading/loading1.jpg";
 		}
@@ -120,7 +120,7 @@ public class LoadingScreenC : MonoBehaviour
 		{
 			bgs.Url = "loading/loading2.jpg";
 		}
-		if (_type != 1)
+		if (_type != ENTER_LOAD)
 		{
 			bgs.gameObject.SetActive(true);
 		}
@@ -173,7 +173,7 @@ public class LoadingScreenC : MonoBehaviour
 		{
 			return;
 		}
-		if (_type != 1)
+		if (_type != ENTER_LOAD)
 		{
 			return;
 		}
@@ -229,20 +229,20 @@ public class LoadingScreenC : MonoBehaviour
 		}
 	}
 
-	public void show(int type = 1, int pro = 100)
+	public void show(int type = ENTER_LOAD, int pro = 100)
 	{
-		if (isShow && type != 0)
+		if (isShow && type != BEGIN_LOAD)
 		{
 			return;
 		}
 		CancelInvoke("onFrame");
 		InvokeRepeating("onFrame", 3f, 3f);
 		onFrame();
-		if (type == 1)
+		if (type == ENTER_LOAD)
 		{
 			randomBgPic();
 		}
-		else if (type == 0 || type == 2)
+		else if (type == BEGIN_LOAD || type == CODE_UPDATE)
 		{
 			if (bgs2 != null)
 			{
@@ -269,7 +269,7 @@ public class LoadingScreenC : MonoBehaviour
 		isShow = true;
 		currentAlpla = 1f;
 		_type = type;
-		if (type == 0)
+		if (type == BEGIN_LOAD)
 		{
 			uiPanelDepth = 0;
 			setPrgress("正在检查更新.....", pro);
@@ -294,11 +294,11 @@ public class LoadingScreenC : MonoBehaviour
 		isForBidden = false;
 		CancelInvoke("canHideFunc");
 		CancelInvoke("hide");
-		if (type != 0 && type != 2)
+		if (type != BEGIN_LOAD && type != CODE_UPDATE)
 		{
-			Invoke("hide", 13f);
+			Invoke("hide", MAXDELAY_TIME);
 		}
-		Invoke("canHideFunc", 1f);
+		Invoke("canHideFunc", MINDELAY_TIME);
 	}
 
 	/// <summary>
@@ -318,7 +318,7 @@ public class LoadingScreenC : MonoBehaviour
 				instance.go.transform.localScale = Vector3.one;
 				instance.go.transform.localPosition = new Vector3(0f, 0f, -200f);
 			}
-			getInstance().show(0);
+			getInstance().show(BEGIN_LOAD);
 			GameObject gameObject2 = GameObject.Find("codeUpdate");
 			GameObject gameObject3 = GameObject.Find("CodeUpdate");
 			if (gameObject2 != null)
@@ -330,7 +330,7 @@ public class LoadingScreenC : MonoBehaviour
 				Object.Destroy(gameObject3);
 			}
 		}
-		if (oldType == 0)
+		if (oldType == BEGIN_LOAD)
 		{
 			GameObject gameObject4 = GameObject.Find("UI Root (2D)/Camera/Anchor");
 			if (gameObject4 != null && instance != null)
@@ -364,7 +364,7 @@ public class LoadingScreenC : MonoBehaviour
 			instance.go.transform.localScale = Vector3.one;
 			instance.go.transform.localPosition = new Vector3(0f, 0f, -200f);
 		}
-		getInstance().show(1, 0);
+		getInstance().show(ENTER_LOAD, 0);
 		if (login_bgPanel != null)
 		{
 			Object.Destroy(login_bgPanel);

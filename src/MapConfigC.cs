@@ -51,9 +51,9 @@ public class MapConfigC
 		if (num2 >= 1.77f)
 		{
 			component.scalingStyle = UIRoot.Scaling.FixedSize;
-			component.manualHeight = 720;
-			component.minimumHeight = 720;
-			component.maximumHeight = 720;
+			component.manualHeight = DEFAULT_HEIGHT;
+			component.minimumHeight = DEFAULT_HEIGHT;
+			component.maximumHeight = DEFAULT_HEIGHT;
 			scaleRatio = (float)Screen.height * 1f / (float)DEFAULT_HEIGHT;
 		}
 		else

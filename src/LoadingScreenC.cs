@@ -80,7 +80,7 @@ public class LoadingScreenC : MonoBehaviour
 
 	private void Start()
 	{
-		txtContain = NGUITools.AddChild<UIPanel>(base.gameObject);
+		txtContain = NGUITools.AddChild<UIPanel>(gameObject);
 		txtContain.name = "mcContain";
 		txtContain.transform.localPosition = new Vector3(0f, 0f, 0f);
 		txtContain.transform.localScale = Vector3.one;
@@ -125,7 +125,7 @@ public class LoadingScreenC : MonoBehaviour
 			bgs.gameObject.SetActive(true);
 		}
 		randomBgPic();
-		effectContain = NGUITools.AddChild<UIPanel>(base.gameObject);
+		effectContain = NGUITools.AddChild<UIPanel>(gameObject);
 		effectContain.name = "effectContain";
 		effectContain.transform.localPosition = new Vector3(0f, 0f, 0f);
 		effectContain.transform.localScale = Vector3.one;
@@ -141,25 +141,25 @@ public class LoadingScreenC : MonoBehaviour
 			transparentBg.color = bgColor;
 			transparentBg.depth = 0;
 			transparentBg.SetDimensions(Screen.width + 10, Screen.height + 10);
-			transparentBg.transform.localPosition = new Vector3((float)(-(5 + Screen.width / 2)), 5 + Screen.height / 2, 0f);
+			transparentBg.transform.localPosition = new Vector3(-(5 + Screen.width / 2), 5 + Screen.height / 2, 0f);
 		}
 		MapConfigC.updateScreen();
-		float num = -MapConfigC.V_height / 2 + 60;
-		loadBar = UICreateC.create<LoadProgressBarC>(txtContain.gameObject, -370f, num);
+		float barY = -MapConfigC.V_height / 2 + 60;
+		loadBar = UICreateC.create<LoadProgressBarC>(txtContain.gameObject, -370f, barY);
 		loadBar.name = "loadBar";
 		loadBar.setDepth(uiPanelDepth + 3);
 		loadBar.setText(barStr);
 		loadBar.setValue(barValue);
 		loadBar.gameObject.SetActive(isBarVisible);
-		panelCollider = NGUITools.AddWidgetCollider(base.gameObject);
+		panelCollider = NGUITools.AddWidgetCollider(gameObject);
 		panelCollider.center = new Vector3(0f, 0f, 0f);
 		panelCollider.size = new Vector3(Screen.width, Screen.height, 0f);
-		float num2 = (float)MapConfigC.V_height / (float)MapConfigC.bgHeight;
-		float num3 = (float)MapConfigC.V_width / (float)MapConfigC.bgWidth;
-		float num4 = Mathf.Max(num2, num3);
-		bgs.setSize((int)((float)MapConfigC.bgWidth * num4), (int)((float)MapConfigC.bgHeight * num4));
-		bgs2.setSize((int)((float)MapConfigC.bgWidth * num4), (int)((float)MapConfigC.bgHeight * num4));
-		tipsLabel.transform.localPosition = new Vector3(0f, num + 40f, -80f);
+		float heightScale = (float)MapConfigC.V_height / MapConfigC.bgHeight;
+		float widthScale = (float)MapConfigC.V_width / MapConfigC.bgWidth;
+		float bgScale = Mathf.Max(heightScale, widthScale);
+		bgs.setSize((int)(MapConfigC.bgWidth * bgScale), (int)(MapConfigC.bgHeight * bgScale));
+		bgs2.setSize((int)(MapConfigC.bgWidth * bgScale), (int)(MapConfigC.bgHeight * bgScale));
+		tipsLabel.transform.localPosition = new Vector3(0f, barY + 40f, -80f);
 		onFrame();
 	}
 
@@ -177,8 +177,7 @@ public class LoadingScreenC : MonoBehaviour
 		{
 			return;
 		}
-		int num = Random.Range(0, 10);
-		if (num > 5)
+		if (Random.Range(0, 10) > 5)
 		{
 			bgs2.gameObject.SetActive(false);
 			bgs.gameObject.SetActive(true);
@@ -198,16 +197,16 @@ public class LoadingScreenC : MonoBehaviour
 	{
 		if (instance == null)
 		{
-			GameObject gameObject = new GameObject();
-			instance = gameObject.AddComponent<LoadingScreenC>();
-			gameObject.name = "LoadingScreenC";
-			gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
-			instance.go = gameObject;
+			GameObject go = new GameObject();
+			instance = go.AddComponent<LoadingScreenC>();
+			go.name = "LoadingScreenC";
+			go.transform.localScale = new Vector3(1f, 1f, 1f);
+			instance.go = go;
 			instance.go.transform.localScale = Vector3.one;
-			GameObject gameObject2 = GameObject.Find("Anchor");
-			instance.go.layer = gameObject2.layer;
-			instance.go.transform.parent = gameObject2.transform;
-			gameObject.transform.localPosition = new Vector3(0f, 0f, -200f);
+			GameObject anchor = GameObject.Find("Anchor");
+			instance.go.layer = anchor.layer;
+			instance.go.transform.parent = anchor.transform;
+			go.transform.localPosition = new Vector3(0f, 0f, -200f);
 		}
 		return instance;
 	}
@@ -221,7 +220,7 @@ public class LoadingScreenC : MonoBehaviour
 			value = 100;
 		}
 		barValue = value;
-		if ((bool)loadBar)
+		if (loadBar)
 		{
 			loadBar.gameObject.SetActive(true);
 			loadBar.setText(str);
@@ -265,7 +264,7 @@ public class LoadingScreenC : MonoBehaviour
 			}
 		}
 		SetIsHideMainUI(true);
-		base.gameObject.SetActive(true);
+		gameObject.SetActive(true);
 		isShow = true;
 		currentAlpla = 1f;
 		_type = type;
@@ -310,57 +309,57 @@ public class LoadingScreenC : MonoBehaviour
 	{
 		if (oldType == CODE_UPDATE)
 		{
-			GameObject gameObject = GameObject.Find("AutoUpdate/Camera/Anchor");
-			if (gameObject != null && instance != null)
+			GameObject autoUpdateAnchor = GameObject.Find("AutoUpdate/Camera/Anchor");
+			if (autoUpdateAnchor != null && instance != null)
 			{
-				instance.go.layer = gameObject.layer;
-				instance.go.transform.parent = gameObject.transform;
+				instance.go.layer = autoUpdateAnchor.layer;
+				instance.go.transform.parent = autoUpdateAnchor.transform;
 				instance.go.transform.localScale = Vector3.one;
 				instance.go.transform.localPosition = new Vector3(0f, 0f, -200f);
 			}
 			getInstance().show(BEGIN_LOAD);
-			GameObject gameObject2 = GameObject.Find("codeUpdate");
-			GameObject gameObject3 = GameObject.Find("CodeUpdate");
-			if (gameObject2 != null)
+			GameObject lowerCaseRoot = GameObject.Find("codeUpdate");
+			GameObject root = GameObject.Find("CodeUpdate");
+			if (lowerCaseRoot != null)
 			{
-				Object.Destroy(gameObject2);
+				Object.Destroy(lowerCaseRoot);
 			}
-			if (gameObject3 != null)
+			if (root != null)
 			{
-				Object.Destroy(gameObject3);
+				Object.Destroy(root);
 			}
 		}
 		if (oldType == BEGIN_LOAD)
 		{
-			GameObject gameObject4 = GameObject.Find("UI Root (2D)/Camera/Anchor");
-			if (gameObject4 != null && instance != null)
+			GameObject uiRootAnchor = GameObject.Find("UI Root (2D)/Camera/Anchor");
+			if (uiRootAnchor != null && instance != null)
 			{
-				instance.go.layer = gameObject4.layer;
-				instance.go.transform.parent = gameObject4.transform;
+				instance.go.layer = uiRootAnchor.layer;
+				instance.go.transform.parent = uiRootAnchor.transform;
 				instance.go.transform.localScale = Vector3.one;
 				instance.go.transform.localPosition = new Vector3(0f, 0f, -200f);
 			}
 			getInstance().hide();
-			GameObject gameObject5 = GameObject.Find("autoUpdate");
-			GameObject gameObject6 = GameObject.Find("AutoUpdate");
-			if (gameObject5 != null)
+			GameObject lowerCaseRoot = GameObject.Find("autoUpdate");
+			GameObject root = GameObject.Find("AutoUpdate");
+			if (lowerCaseRoot != null)
 			{
-				Object.Destroy(gameObject5);
+				Object.Destroy(lowerCaseRoot);
 			}
-			if (gameObject6 != null)
+			if (root != null)
 			{
-				Object.Destroy(gameObject6);
+				Object.Destroy(root);
 			}
 		}
 		if (oldType != LOGIN)
 		{
 			return;
 		}
-		GameObject gameObject7 = GameObject.Find("UI Root (2D)/Camera/Anchor");
-		if (gameObject7 != null && instance != null)
+		GameObject anchor = GameObject.Find("UI Root (2D)/Camera/Anchor");
+		if (anchor != null && instance != null)
 		{
-			instance.go.layer = gameObject7.layer;
-			instance.go.transform.parent = gameObject7.transform;
+			instance.go.layer = anchor.layer;
+			instance.go.transform.parent = anchor.transform;
 			instance.go.transform.localScale = Vector3.one;
 			instance.go.transform.localPosition = new Vector3(0f, 0f, -200f);
 		}
@@ -412,7 +411,7 @@ public class LoadingScreenC : MonoBehaviour
 		currentAlpla -= 0.2f;
 		if (currentAlpla <= 0f)
 		{
-			base.gameObject.SetActive(false);
+			gameObject.SetActive(false);
 			currentAlpla = 0f;
 			CancelInvoke("downAlpla");
 		}
@@ -476,6 +475,6 @@ public class LoadingScreenC : MonoBehaviour
 			bgLoading = null;
 		}
 		instance = null;
-		Object.Destroy(base.gameObject);
+		Object.Destroy(gameObject);
 	}
 }

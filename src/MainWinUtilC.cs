@@ -20,18 +20,17 @@ public class MainWinUtilC
 	/// <returns> 缩放比 </returns>
 	public static float calWinScale(int winW, int winH, bool isFullScreen, float screenW, float screenH)
 	{
-		float num = screenW - (float)((!isFullScreen) ? widthGap : 0);
-		float num2 = screenH - (float)((!isFullScreen) ? heightGap : 0);
-		float num3 = num2 / (float)winH;
-		float num4 = num3 * (float)winW;
-		float num5 = num2;
-		if (num4 > num)
+		float availableW = screenW - (!isFullScreen ? widthGap : 0);
+		float availableH = screenH - (!isFullScreen ? heightGap : 0);
+		float scale = availableH / winH;
+		float scaledW = scale * winW;
+		float scaledH = availableH;
+		if (scaledW > availableW)
 		{
-			float num6 = num / num4;
-			num4 = num;
-			num5 *= num6;
+			float shrink = availableW / scaledW;
+			scaledW = availableW;
+			scaledH *= shrink;
 		}
-		float num8 = num5 / (float)winH;
-		return num8;
+		return scaledH / winH;
 	}
 }

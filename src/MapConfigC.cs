@@ -29,55 +29,55 @@ public class MapConfigC
 
 	public static void updateScreen()
 	{
-		GameObject gameObject = null;
+		GameObject root = null;
 		for (int i = 0; i < uiroot.Length; i++)
 		{
-			gameObject = GameObject.Find(uiroot[i]);
-			if (gameObject != null)
+			root = GameObject.Find(uiroot[i]);
+			if (root != null)
 			{
 				break;
 			}
 		}
-		if (gameObject == null)
+		if (root == null)
 		{
 			return;
 		}
-		UIRoot component = gameObject.GetComponent<UIRoot>();
-		if (component == null)
+		UIRoot uiRoot = root.GetComponent<UIRoot>();
+		if (uiRoot == null)
 		{
 			return;
 		}
-		float num2 = (float)Screen.width / (float)Screen.height;
-		if (num2 >= 1.77f)
+		float screenAspect = (float)Screen.width / Screen.height;
+		if (screenAspect >= 1.77f)
 		{
-			component.scalingStyle = UIRoot.Scaling.FixedSize;
-			component.manualHeight = DEFAULT_HEIGHT;
-			component.minimumHeight = DEFAULT_HEIGHT;
-			component.maximumHeight = DEFAULT_HEIGHT;
-			scaleRatio = (float)Screen.height * 1f / (float)DEFAULT_HEIGHT;
+			uiRoot.scalingStyle = UIRoot.Scaling.FixedSize;
+			uiRoot.manualHeight = DEFAULT_HEIGHT;
+			uiRoot.minimumHeight = DEFAULT_HEIGHT;
+			uiRoot.maximumHeight = DEFAULT_HEIGHT;
+			scaleRatio = (float)Screen.height / DEFAULT_HEIGHT;
 		}
 		else
 		{
-			component.scalingStyle = UIRoot.Scaling.FixedSize;
-			scaleRatio = (float)Screen.width * 1f / (float)DEFAULT_WIDTH;
-			int num3 = (int)((float)Screen.height / scaleRatio);
-			component.manualHeight = num3;
-			component.minimumHeight = num3;
-			component.maximumHeight = num3;
+			uiRoot.scalingStyle = UIRoot.Scaling.FixedSize;
+			scaleRatio = (float)Screen.width / DEFAULT_WIDTH;
+			int height = (int)(Screen.height / scaleRatio);
+			uiRoot.manualHeight = height;
+			uiRoot.minimumHeight = height;
+			uiRoot.maximumHeight = height;
 		}
-		V_width = (int)((float)Screen.width / scaleRatio);
-		V_height = (int)((float)Screen.height / scaleRatio);
-		float num4 = (float)V_width / 1f / (float)V_height;
-		float num5 = 1.7778f;
-		if (num4 > num5)
+		V_width = (int)(Screen.width / scaleRatio);
+		V_height = (int)(Screen.height / scaleRatio);
+		float viewAspect = (float)V_width / V_height;
+		float bgAspect = 1.7778f;
+		if (viewAspect > bgAspect)
 		{
-			bgWidth = (int)((float)V_height * num5);
+			bgWidth = (int)(V_height * bgAspect);
 			bgHeight = V_height;
 		}
 		else
 		{
 			bgWidth = V_width;
-			bgHeight = (int)((float)V_width / num5);
+			bgHeight = (int)(V_width / bgAspect);
 		}
 	}
 }

@@ -49,13 +49,13 @@ public class CodeUpdateC : MonoBehaviour
 
     private int loadLocalDllMaxcount = 5;
 
-    private int LocalServer = 8;
+    private int loadServerVersionMaxCount = 8;
 
     private WWW loadServerVersionWww;
 
     private WWW dllLocalVersionWww;
 
-    private int loadLacalMaxCount = 5;
+    private int loadLocalVersionMaxCount = 5;
 
     private int loadDllMaxCount = 5;
 
@@ -71,7 +71,7 @@ public class CodeUpdateC : MonoBehaviour
 
     private int tempMsgValue;
 
-    private System.Collections.IEnumerator Start()
+    private IEnumerator Start()
     {
         string sdkconfigPath = UrlManagerC.GetInlayFilePath("sdkConfig.txt");
         var www = new WWW(sdkconfigPath);
@@ -110,8 +110,8 @@ public class CodeUpdateC : MonoBehaviour
     public void ReceiveChannelID(string channelInfo)
     {
         string[] infos = channelInfo.Split(' ');
-        SDKPlatformC.ChannelID = infos[1].ToString();
-        ServerConfigC.channel = infos[0].ToString();
+        SDKPlatformC.ChannelID = infos[1];
+        ServerConfigC.channel = infos[0];
         ServerConfigC.market = int.Parse(SDKPlatformC.ChannelID);
         if (resPathData != null) {
             GetResPath();
@@ -178,7 +178,7 @@ public class CodeUpdateC : MonoBehaviour
         {
             url = UrlManagerC.GetInlayFilePath("xiyouResources/uiatlas/" + UrlManagerC.getTypeByPlatForm(name));
         }
-        else if (File.Exists(url))
+        else
         {
             url = "file://" + url;
         }
@@ -341,9 +341,9 @@ public class CodeUpdateC : MonoBehaviour
         dll_local_url = UrlManagerC.ResourcesRootPath(string.Empty) + "/";
         loadLocalDllMaxcount = 5;
         loadInlayVersionMaxCount = 5;
-        LocalServer = 8;
+        loadServerVersionMaxCount = 8;
         loadDllMaxCount = 5;
-        loadLacalMaxCount = 5;
+        loadLocalVersionMaxCount = 5;
         Invoke("delayLoad", 0.5f);
     }
 
@@ -381,10 +381,10 @@ public class CodeUpdateC : MonoBehaviour
         else if (loadServerVersionWww != null && loadServerVersionWww.error != null)
         {
             loadServerVersionWww = null;
-            LocalServer--;
-            if (LocalServer <= 0)
+            loadServerVersionMaxCount--;
+            if (loadServerVersionMaxCount <= 0)
             {
-                LocalServer = 8;
+                loadServerVersionMaxCount = 8;
                 StopCoroutine("loadServerVersionScript");
                 TipDialogC.Show("您的网络不给力，点击【重连】\n继续连接游戏", loadServerVersion, null, "重连", "取消", 0, 0);
             }
@@ -451,8 +451,8 @@ public class CodeUpdateC : MonoBehaviour
         else if (dllLocalVersionWww != null && dllLocalVersionWww.error != null)
         {
             dllLocalVersionWww = null;
-            loadLacalMaxCount--;
-            if (loadLacalMaxCount <= 0)
+            loadLocalVersionMaxCount--;
+            if (loadLocalVersionMaxCount <= 0)
             {
                 gotoNextScene();
             }
@@ -614,12 +614,12 @@ public class CodeUpdateC : MonoBehaviour
         if (loadServerVersionWww != null && Time.realtimeSinceStartup - loadFileTime > SERVER_VERSION_TIMEOUT)
         {
             Debug.Log("load server version error!");
-            LocalServer--;
-            if (LocalServer <= 0)
+            loadServerVersionMaxCount--;
+            if (loadServerVersionMaxCount <= 0)
             {
                 loadServerVersionWww.Dispose();
                 loadServerVersionWww = null;
-                LocalServer = 8;
+                loadServerVersionMaxCount = 8;
                 StopCoroutine("loadServerVersionScript");
                 TipDialogC.Show("您的网络不给力，点击【重连】\n继续连接游戏", loadServerVersion, null, "重连", "取消", 0, 0);
             }
@@ -634,8 +634,8 @@ public class CodeUpdateC : MonoBehaviour
         if (dllLocalVersionWww != null && Time.realtimeSinceStartup - loadFileTime > LOCAL_VERSION_TIMEOUT)
         {
             Debug.Log("load local version error!");
-            loadLacalMaxCount--;
-            if (loadLacalMaxCount <= 0)
+            loadLocalVersionMaxCount--;
+            if (loadLocalVersionMaxCount <= 0)
             {
                 dllLocalVersionWww.Dispose();
                 dllLocalVersionWww = null;

@@ -60,7 +60,7 @@ public class LoadProgressBarC : MonoBehaviour
         {
             url = UrlManagerC.GetInlayFilePath("xiyouResources/uiatlas/" + UrlManagerC.getTypeByPlatForm(name));
         }
-        else if (File.Exists(url))
+        else
         {
             url = "file://" + url;
         }
@@ -165,7 +165,7 @@ public class LoadProgressBarC : MonoBehaviour
 
     public void setValue(int value)
     {
-        _value = int.Parse((_max * value / 100).ToString());
+        _value = _max * value / 100;
         if (fg)
         {
             fg.SetDimensions(Math.Max(30, _value), 20);

@@ -5,7 +5,7 @@ using UnityEngine;
 
 public class LoadResourceC : MonoBehaviour
 {
-    private System.Collections.Generic.List<string> lst;
+    private List<string> lst;
 
     private static Dictionary<string, int> at;
 

@@ -4,7 +4,7 @@ public class MyUISettingsC
 {
 	private static UIFont massetFont;
 
-	private static UIFont heitiFont;
+	private static UIFont yuantiFont;
 
 	private static UIAtlas _atlas1;
 
@@ -76,15 +76,15 @@ public class MyUISettingsC
 	{
 		get
 		{
-			if (heitiFont == null)
+			if (yuantiFont == null)
 			{
-				heitiFont = (Resources.Load("font/yuanti_font", typeof(UIFont)) as UIFont);
+				yuantiFont = Resources.Load("font/yuanti_font", typeof(UIFont)) as UIFont;
 			}
-			return heitiFont;
+			return yuantiFont;
 		}
 		set
 		{
-			heitiFont = value;
+			yuantiFont = value;
 		}
 	}
 

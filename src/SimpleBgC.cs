@@ -141,7 +141,7 @@ public class SimpleBgC : MonoBehaviour
 		{
 			url = UrlManagerC.GetInlayFilePath("xiyouResources/images/" + name);
 		}
-		else if (File.Exists(url))
+		else
 		{
 			url = "file://" + url;
 		}

@@ -42,12 +42,12 @@ public class TipDialogC : MonoBehaviour{
 	public static int style = 0;
 	void Start () {
 		this.name="TipDialog";
-		UIPanel up=this.gameObject.AddComponent<UIPanel>();
-		up.depth = 1500;
-		up.renderQueue = UIPanel.RenderQueue.StartAt;
-		up.startingRenderQueue = TOP_EFFECT_READERQ + 10;
-		BoxCollider boxColider=this.gameObject.AddComponent<BoxCollider>();
-		boxColider.size=new Vector3(Screen.width,Screen.height,1);
+		UIPanel panel=this.gameObject.AddComponent<UIPanel>();
+		panel.depth = 1500;
+		panel.renderQueue = UIPanel.RenderQueue.StartAt;
+		panel.startingRenderQueue = TOP_EFFECT_READERQ + 10;
+		BoxCollider boxCollider=this.gameObject.AddComponent<BoxCollider>();
+		boxCollider.size=new Vector3(Screen.width,Screen.height,1);
 		dialogBg=UICreateC.createUISprite(gameObject,"tips",0,-5,null,MyUISettingsC.atlasAutoUpdate);
 		dialogBg.SetDimensions(size_w, size_h);
 		dialogBg.depth = 0;

@@ -14,7 +14,7 @@ public class UrlManagerC
      public static string getUrl(){
 		 if(serverResourcesPath == string.Empty)
 		 {
-			 serverResourcesPath = serverResourcesPath="http://" + ServerConfigC.cdn_server + serverRootPath + "/xiyouResources";
+			 serverResourcesPath="http://" + ServerConfigC.cdn_server + serverRootPath + "/xiyouResources";
 		 }
 		 return serverResourcesPath;
 		}
@@ -248,10 +248,10 @@ public class UrlManagerC
 		return GetRealResourcesRootPath(path);
 	}
 	public static string getTypeByPlatForm(string name){
-		if (UnityEngine.Application.platform == UnityEngine.RuntimePlatform.IPhonePlayer) {
+		if (Application.platform == RuntimePlatform.IPhonePlayer) {
 			return name+".os";
 		} 
-		else if (UnityEngine.Application.platform == UnityEngine.RuntimePlatform.WindowsWebPlayer) {
+		else if (Application.platform == RuntimePlatform.WindowsWebPlayer) {
 			return name+".web";
 		}
 		return name+".ab";

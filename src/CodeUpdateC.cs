@@ -123,10 +123,10 @@ public class CodeUpdateC : MonoBehaviour
         string[] resStr = resPathData.Split('\n');
         for (var i = 0; i < resStr.Length; ++i)
         {
-            var m_resStr = resStr[i];
-            if (m_resStr != null)
+            var line = resStr[i];
+            if (line != null)
             {
-                string[] resStrs = m_resStr.Split(',');
+                string[] resStrs = line.Split(',');
                 switch (resStrs.Length) {
                     case 2:
                     case 3:

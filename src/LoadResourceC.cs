@@ -11,12 +11,11 @@ public class LoadResourceC : MonoBehaviour
 
     public LoadResourceC()
     {
-        List<string> ls = new List<string>();
-        ls.Add("iconantlas3");
-        ls.Add("number");
-        ls.Add("iconantlas1");
-        ls.Add("iconantlas2");
-        lst = ls;
+        lst = new List<string>();
+        lst.Add("iconantlas3");
+        lst.Add("number");
+        lst.Add("iconantlas1");
+        lst.Add("iconantlas2");
     }
 
     private void Start()

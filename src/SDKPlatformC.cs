@@ -45,21 +45,21 @@ public class SDKPlatformC
 			NGUIDebug.Log("未读取到sdkConfig配置文件");
 			return;
 		}
-		string[] array = ServerConfigC.SdkConfig.Split(' ');
-		IsPackageAll = bool.Parse(array[0]);
-		if (!array[1].ToLower().Equals("nosdk"))
+		string[] config = ServerConfigC.SdkConfig.Split(' ');
+		IsPackageAll = bool.Parse(config[0]);
+		if (!config[1].ToLower().Equals("nosdk"))
 		{
-			CUR_PLATFORM = (SDKPlatformCType)Enum.Parse(typeof(SDKPlatformCType), array[1], true);
-			if (array.Length > 2)
+			CUR_PLATFORM = (SDKPlatformCType)Enum.Parse(typeof(SDKPlatformCType), config[1], true);
+			if (config.Length > 2)
 			{
-				ServerConfigC.channel = array[2];
-				if (array.Length > 3)
+				ServerConfigC.channel = config[2];
+				if (config.Length > 3)
 				{
-					ServerConfigC.market = int.Parse(array[3]);
+					ServerConfigC.market = int.Parse(config[3]);
 				}
-				if (array.Length > 4)
+				if (config.Length > 4)
 				{
-					version = array[4];
+					version = config[4];
 				}
 			}
 		}

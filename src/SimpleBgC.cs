@@ -20,7 +20,7 @@ public class SimpleBgC : MonoBehaviour
 
 	private int loadMaxCount = 5;
 
-	public SimpleBgC.loadCompleteCallback loadOverFun;
+	public loadCompleteCallback loadOverFun;
 
 	private void Start()
 	{

@@ -56,8 +56,7 @@ public class UICreateC
 	public static T create<T>( GameObject p,float x=0,float y=0) where T:Component
 	{
 		GameObject o = createGameObject(p,x,y);
-		T t=o.AddComponent<T>();
-		return t;
+		return o.AddComponent<T>();
 	}
 	/// <summary>
 	/// 创建一个UILabel

@@ -141,8 +141,7 @@ public class UrlManagerC
 	
 	public static string getLocalResourcePath()//发布包的资源文件路径
 	{
-		string path=string.Empty;
-		path=Application.dataPath.Substring(0, Application.dataPath.LastIndexOf("/"));
+		string path=Application.dataPath.Substring(0, Application.dataPath.LastIndexOf("/"));
 		path=path.Substring(0,path.LastIndexOf("/"))+"/xiyouResources";
 		return path;
 	}
